@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MusicSetter : MonoBehaviour
+{
+
+
+    [Header("Settings")]
+
+    public Slider mainSlider;
+
+
+    // Use this for initialization
+    public void Start()
+    {
+        mainSlider.onValueChanged.AddListener((v) =>
+        {
+            ValueChangeCheck();
+        });
+    }
+
+
+
+    public void ValueChangeCheck()
+    {
+        Global.musicVolume = mainSlider.value*13;
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class MoveToDirection : MonoBehaviour
+{
+    public float moveX;
+    public float moveY;
+    public float moveZ;
+
+    // Use this for initialization
+    void Start ()
+    {
+	
+	}
+	
+
+	// Update is called once per frame
+	void Update ()
+    {
+        float multi = 1;
+
+        transform.Translate(moveX * multi, moveY * multi, moveZ * multi);
+	}
+}
