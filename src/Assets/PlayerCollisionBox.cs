@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class PlayerCollisionBox : MonoBehaviour
 {
+    public PlayerController playerController;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -12,5 +14,13 @@ public class PlayerCollisionBox : MonoBehaviour
     void Update()
     {
         
+    }
+
+    private void OnCollisionEnter(Collision collision)
+    {
+        if (collision.gameObject.tag == "Obstacle")
+        {
+            playerController.sufferDamage();
+        }
     }
 }

@@ -31,4 +31,10 @@ public static class Global {
     public static float hiscoreTime = 0;
     public static PlayerDataContainer [] playerDataContainers= new PlayerDataContainer[10];
     public static Color [] playerColors= {Color.white,Color.blue, Color.red, Color.magenta, Color.green, Color.cyan, Color.yellow};
+
+    static Global() {
+        for (int i = 0; i < playerDataContainers.Length; i++) {
+            playerDataContainers[i] = new PlayerDataContainer();
+        }
+    }
 }
