@@ -24,5 +24,6 @@ public class MenuFunctions : MonoBehaviour
         Global.gameStartStarted = false;
         Time.timeScale = 1;
         Global.inGame = false;
+        Global.inGameMenuOn = false;
     }
 }
