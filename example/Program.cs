@@ -441,6 +441,7 @@ public static class Program
         switch (w[0])
         {
             case "": return "";
+            case var comment when comment.StartsWith("#"): return "";
             case "show": return Show();
             case "frames" when a.Length == 1 && int.TryParse(a[0], out int n):
                 for (int i = 0; i < n && !Application.quitRequested; i++) Engine.Frame(Frame);
