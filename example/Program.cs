@@ -415,7 +415,7 @@ public static class Program
         // Music and the joystick test panel.
         GameObject music = Make("music", null, 0, 0, 0);
         On<AudioSource>(music);
-        On<MusicHandler>(music).musics = new[] { new AudioClip("track 1", 90), new AudioClip("track 2", 60) };
+        On<MusicHandler>(music).musics = new[] { new AudioClip("track 1", 30), new AudioClip("track 2", 20) };
         var testUI = On<TestUI>(Make("test panel", null, 0, 0, 0, typeof(RectTransform)));
         testUI.joystick01 = UIText("joystick horizontal", testUI.gameObject, "");
         testUI.joystickVertical01 = UIText("joystick vertical", testUI.gameObject, "");
