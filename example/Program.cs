@@ -294,7 +294,7 @@ public static class Program
         GameObject tile = Part("floor tile", prefabs, 0, 0, 0, gray);
         On<Mover>(tile).shiftZ = -0.01f;
         On<LevelFloorDestroyer>(tile).lifeTime = 100;
-        On<DestroyAfterTime>(tile).lifeTime = 30;
+        On<DestroyAfterTime>(tile);
         On<TextureShifter>(tile).scrollSpeedX = 0;
         On<Modulo>(Part("floor stripe", tile, 0, 0.01f, 0, Color.white)).modulo = 2;
         On<RandomPart>(Part("floor lamp", tile, 6, 2, 0, Color.yellow)).randomChance = 3;

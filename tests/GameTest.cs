@@ -19,7 +19,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         foreach (var (field, value) in globalStart)
-            field.SetValue(null, value is PlayerDataContainer[] c ? c.Select(_ => new PlayerDataContainer()).ToArray() : value);
+            field.SetValue(null, value is PlayerDataContainer[] c ? c.Select(p => p is null ? null : new PlayerDataContainer()).ToArray() : value);
         UnityEngine.Random.InitState(7);
         Program.Build();
     }

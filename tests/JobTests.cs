@@ -142,7 +142,11 @@ public class JobTests : GameTest
     public void Job11_Driving()
     {
         StartRace();
-        Do("press RightArrow", "frames 5", "release RightArrow", "frames 50");
+        Do("press RightArrow", "frames 5");
+        Assert.True(Car(0).carController.wheelsToControlRotation > 0);
+        Vector3 spin = Car(0).carController.wheels[2].localEulerAngles;
+        Do("release RightArrow", "frames 50");
+        Assert.NotEqual(spin, Car(0).carController.wheels[2].localEulerAngles);
         Assert.Equal(4, Car(0).laneIndex);
         Assert.Equal(4.5f, Position("car 1 body").x, 1);
         Do("press UpArrow", "frames 200");
@@ -248,11 +252,13 @@ public class JobTests : GameTest
         Do("frames 50");
         Assert.Equal(laid.Min(p => p.z) - 4, Positions("floor tile(Clone)").Min(p => p.z), 1);
         Assert.True(Positions("floor lamp").Length is > 0 and < 21);
+        Assert.Empty(Positions("floor stripe"));
         StartRace();
         Do("frames 1300");
         Vector3[] tiles = Positions("floor tile(Clone)");
         Assert.True(tiles.Min(p => p.z) > -60);
-        Assert.True(Positions("floor stripe").Length is > 0 and < 14);
+        Assert.True(Positions("floor stripe").Length is > 0 and < 10);
+        Assert.True(tiles.Length >= 10);
     }
 
     [Fact]
@@ -302,15 +308,16 @@ public class JobTests : GameTest
     {
         Do("frames 1");
         string before = Program.Show();
-        bool recBlinked = false;
+        int recBlinks = 0;
         var screens = new System.Collections.Generic.HashSet<string>();
         for (int i = 0; i < 60; i++)
         {
+            bool rec = Line("TV rec light") != null;
             Do("frames 1");
-            recBlinked |= Line("TV rec light") == null;
+            recBlinks += rec != (Line("TV rec light") != null) ? 1 : 0;
             screens.Add(Line("TV screen"));
         }
-        Assert.True(recBlinked);
+        Assert.Equal(2, recBlinks);
         Assert.True(screens.Count > 1);
         Assert.Null(Line("fade"));
         Assert.True(RenderSettings.fog);
@@ -332,5 +339,6 @@ public class JobTests : GameTest
         Assert.NotEqual(Position("explosion(Clone)"), Position("debris"));
         Do("frames 200");
         Assert.Equal(0, Count("Blast"));
+        Assert.Null(Line("explosion(Clone)"));
     }
 }
