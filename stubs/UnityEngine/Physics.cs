@@ -24,7 +24,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
     }
 
     public class Collider : Component
@@ -84,7 +83,6 @@ namespace UnityEngine
             Engine.ActiveObjects().SelectMany(g => g.components).OfType<Collider>()
                 .Select(c => new RaycastHit { collider = c, distance = c.Hit(ray) })
                 .Where(h => h.distance >= 0 && h.distance <= maxDistance)
-                .Select(h => { h.point = ray.origin + ray.direction * h.distance; return h; })
                 .OrderBy(h => h.distance).ToArray();
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)

@@ -64,7 +64,7 @@ namespace UnityEngine
         public float volume = 1, pitch = 1;
         public bool loop;
         public bool isPlaying { get; private set; }
-        public float time { get; private set; }
+        float time;
 
         public void Play()
         {
