@@ -507,7 +507,7 @@ public static class Program
             Vector3 e = t.eulerAngles;
             if (new[] { e.x, e.y, e.z }.Any(d => Math.Round(d, 1) % 360 != 0)) line += " rotation " + V(e);
             if (t.localScale != Vector3.one) line += " scale " + V(t.localScale);
-            lines.Add(line + (click ?? "") + ": " + string.Join(" | ", parts));
+            lines.Add(line + (click ?? "") + (parts.Count > 0 ? ": " + string.Join(" | ", parts) : ""));
         }
         return string.Join("\n", lines);
     }
