@@ -42,17 +42,19 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours.Where(b => b.started && b.isActiveAndEnabled && !b.destroyed))
                 Call(b, "Update");
             Collide();
-            foreach (Rigidbody body in ActiveObjects().SelectMany(g => g.components).OfType<Rigidbody>())
-                body.transform.position += body.velocity * Time.deltaTime;
-            foreach (AudioSource source in ActiveObjects().SelectMany(g => g.components).OfType<AudioSource>())
-                source.Advance(Time.unscaledDeltaTime);
+            foreach (Component c in ActiveObjects().SelectMany(g => g.components).ToList())
+            {
+                if (c is Rigidbody body) body.transform.position += body.velocity * Time.deltaTime;
+                if (c is AudioSource source) source.Advance(Time.unscaledDeltaTime);
+            }
             DestroyDue();
             Input.EndFrame();
         }
 
         static void Collide()
         {
-            var colliders = ActiveObjects().Where(g => !pendingDestroy.Any(p => p.time <= 0 && ReferenceEquals(p.obj, g)))
+            var leaving = pendingDestroy.Where(p => p.time <= 0).Select(p => p.obj).ToHashSet(ReferenceEqualityComparer.Instance);
+            var colliders = ActiveObjects().Where(g => !leaving.Contains(g))
                 .SelectMany(g => g.components).OfType<Collider>().OrderBy(c => c.id).ToList();
             var touching = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
