@@ -29,11 +29,12 @@ namespace UnityEngine
         public static void MarkPrefab(GameObject gameObject) => gameObject.prefab = true;
 
         public static IEnumerable<GameObject> ActiveObjects() => objects.Where(g => g.inScene && g.activeInHierarchy).ToList();
+        internal static IEnumerable<T> ActiveComponents<T>() => ActiveObjects().SelectMany(g => g.components).OfType<T>();
 
         public static void Frame(float seconds)
         {
             Time.Advance(seconds);
-            var behaviours = ActiveObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            var behaviours = ActiveComponents<MonoBehaviour>().ToList();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started && b.isActiveAndEnabled && !b.destroyed))
             {
                 b.started = true;
@@ -42,7 +43,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours.Where(b => b.started && b.isActiveAndEnabled && !b.destroyed))
                 Call(b, "Update");
             Collide();
-            foreach (Component c in ActiveObjects().SelectMany(g => g.components).ToList())
+            foreach (Component c in ActiveComponents<Component>().ToList())
             {
                 if (c is Rigidbody body) body.transform.position += body.velocity * Time.deltaTime;
                 if (c is AudioSource source) source.Advance(Time.unscaledDeltaTime);

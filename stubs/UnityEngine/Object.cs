@@ -39,7 +39,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) => Engine.pendingDestroy.Add((obj, t));
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Engine.ActiveObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            Engine.ActiveComponents<T>().FirstOrDefault();
 
         internal Object Copy()
         {

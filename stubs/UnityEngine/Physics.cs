@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         public float fieldOfView = 60;
 
-        public static Camera[] allCameras => Engine.ActiveObjects().SelectMany(g => g.components).OfType<Camera>().Where(c => c.enabled).ToArray();
+        public static Camera[] allCameras => Engine.ActiveComponents<Camera>().Where(c => c.enabled).ToArray();
 
         // Plain orthographic: one world unit a pixel, from the camera's position along its forward.
         public Ray ScreenPointToRay(Vector3 position) => new Ray(transform.position + new Vector3(position.x, position.y, 0), transform.forward);
@@ -80,7 +80,7 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, float.MaxValue);
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) =>
-            Engine.ActiveObjects().SelectMany(g => g.components).OfType<Collider>()
+            Engine.ActiveComponents<Collider>()
                 .Select(c => new RaycastHit { collider = c, distance = c.Hit(ray) })
                 .Where(h => h.distance >= 0 && h.distance <= maxDistance)
                 .OrderBy(h => h.distance).ToArray();
