@@ -50,14 +50,18 @@ public class JobTests : GameTest
     public void Job04_Controls()
     {
         ToSetup();
-        Do("click 4 2", "mouse 4 2", "frames 2");
-        Assert.Contains("\"Keyboard2\"", Line("control sign 1"));
-        Assert.Contains("\"Left: A", Line("tooltip"));
+        Do("click 4 2", "click 4 2", "click 4 2", "mouse 4 2", "frames 2");
+        Assert.Contains("\"Keyboard4\"", Line("control sign 1"));
+        Assert.Contains("\"Left: J", Line("tooltip"));
         Do("click 4 -8", "frames 40", "press RightArrow", "frames 10", "release RightArrow");
         Assert.Equal(3, Car(0).laneIndex);
-        Do("press D", "frames 2", "release D", "frames 30");
+        Do("press L", "frames 2", "release L", "press I", "frames 30");
         Assert.Equal(4, Car(0).laneIndex);
         Assert.Equal(4.5f, Position("car 1 body").x, 1);
+        Assert.True(Global.playersSpeed > 4.5f);
+        Assert.Equal(0, Count("Blast"));
+        Do("press O", "frames 1");
+        Assert.Equal(1, Count("Blast"));
     }
 
     [Fact]
@@ -169,7 +173,7 @@ public class JobTests : GameTest
         Assert.True(Global.playersSpeed > 4.7f);
         Assert.True(Count("Blast") > 0);
         Assert.Contains("\"Joyhorizontal1\"", Line("joystick horizontal"));
-        Assert.Contains("-1\"", Line("joystick vertical"));
+        Assert.Contains("\"Joyvertical-1\"", Line("joystick vertical"));
     }
 
     [Fact]
@@ -199,6 +203,8 @@ public class JobTests : GameTest
         Do("frames 1");
         Assert.Equal(8, Global.playerDataContainers[0].health);
         Assert.True(Global.cameraShake > 0);
+        Do("frames 16");
+        Assert.True(Global.cameraShake <= 0);
     }
 
     [Fact]
@@ -318,7 +324,8 @@ public class JobTests : GameTest
             screens.Add(Line("TV screen"));
         }
         Assert.Equal(2, recBlinks);
-        Assert.True(screens.Count > 1);
+        Assert.Equal(3, screens.Count);
+        Assert.Contains(screens, s => s.EndsWith("noise 3"));
         Assert.Null(Line("fade"));
         Assert.True(RenderSettings.fog);
         string[] moved = { "background", "clouds", "blimp", "floor tile(Clone)" };

@@ -16,7 +16,7 @@ public class TestUI : MonoBehaviour
     void Update()
     {
         joystick01.text = "Joyhorizontal"+Input.GetAxis("Joyhorizontal");
-        joystickVertical01.text = "Joyhorizontal" + Input.GetAxis("Joyvertical");
+        joystickVertical01.text = "Joyvertical" + Input.GetAxis("Joyvertical");
 
     }
 }

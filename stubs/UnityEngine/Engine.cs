@@ -201,7 +201,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        A, D, E, F, H, I, J, L, Q, R, S, T, U, W, Y, Space, Escape, LeftControl,
+        A, D, E, F, H, I, J, L, O, Q, R, S, T, U, W, Y, Space, Escape, LeftControl,
         LeftArrow, RightArrow, UpArrow, F3, F5, Keypad4, Keypad6, Keypad7, Keypad8, Keypad9, KeypadPlus, KeypadMinus
     }
 

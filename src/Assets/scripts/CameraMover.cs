@@ -39,6 +39,7 @@ public class CameraMover : MonoBehaviour {
             additionalShakeY = Random.Range(-2, 2);
             additionalShakeZ = Random.Range(-2, 2);
             additionalShakeX = Random.Range(-2, 2);
+            Global.cameraShake -= Time.deltaTime;
         }
 
         movementSpinAmount += Global.gameSpeed*Time.deltaTime * Global.playersSpeed;

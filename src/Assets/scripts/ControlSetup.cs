@@ -71,7 +71,7 @@ public class ControlSetup : MonoBehaviour
         {
             left = KeyCode.J;
             right = KeyCode.L;
-            shoot = KeyCode.I;
+            shoot = KeyCode.O;
             accelerate = KeyCode.I;
             throwweapon = KeyCode.U;
         }

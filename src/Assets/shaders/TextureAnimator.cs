@@ -34,7 +34,7 @@ public class TextureAnimator : MonoBehaviour
             {
                 curs++;
 
-                if (curs >= Images.Length-1)
+                if (curs >= Images.Length)
                 {
                     curs = 0;
                 }
