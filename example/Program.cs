@@ -14,7 +14,7 @@ public static class Program
     const float Frame = 1 / 50f, M = 1000;
 
     public static Camera menuCamera;
-    static readonly Dictionary<string, (GameObject shown, Action press)> buttons = new Dictionary<string, (GameObject, Action)>();
+    static readonly List<(string name, GameObject shown, Action press)> buttons = new List<(string, GameObject, Action)>();
     static readonly Dictionary<string, Slider> sliders = new Dictionary<string, Slider>();
     static readonly List<GameObject> clickable = new List<GameObject>();
 
@@ -150,7 +150,7 @@ public static class Program
         }).ToArray();
         menu.toolitp = UIText("tooltip", menuCanvas, "");
         menu.exitButton = UIText("exit button", menuCanvas, "Exit").gameObject;
-        buttons["exit"] = (menu.exitButton, menu.exit);
+        buttons.Add(("exit", menu.exitButton, menu.exit));
         Image fade = UIImage("fade", menuCanvas, black);
         On<AlphaChanger>(fade.gameObject).img = fade;
         menu.options = Make("options panel", menuCanvas, 0, 0, 0, typeof(RectTransform));
@@ -159,9 +159,9 @@ public static class Program
         On<ImageAlphaChanger>(optionsUI.blueImage.gameObject).addValue = 2;
         optionsUI.playButton = UIText("options play", menu.options, "PLAY");
         optionsUI.mainMenu = Make("options main", menu.options, 0, 0, 0, typeof(RectTransform));
-        buttons["options"] = (UIText("options button", optionsUI.mainMenu, "Options").gameObject, optionsUI.setToOptions);
+        buttons.Add(("options", UIText("options button", optionsUI.mainMenu, "Options").gameObject, optionsUI.setToOptions));
         optionsUI.options = Make("options settings", menu.options, 0, 0, 0, typeof(RectTransform));
-        buttons["main"] = (UIText("main button", optionsUI.options, "Main").gameObject, optionsUI.setToMain);
+        buttons.Add(("main", UIText("main button", optionsUI.options, "Main").gameObject, optionsUI.setToMain));
         foreach (var (name, value) in new[] { ("sound", Global.soundVolume), ("music", Global.musicVolume / 13) })
         {
             var slider = On<Slider>(Make(name + " slider", optionsUI.options, 0, 0, 0, typeof(RectTransform)));
@@ -407,10 +407,12 @@ public static class Program
         canvas.ingameMenu = Make("ingame menu", hud, 0, 0, 0, typeof(RectTransform));
         var functions = On<MenuFunctions>(canvas.ingameMenu);
         hudUI.mainMenu = Make("ingame main", canvas.ingameMenu, 0, 0, 0, typeof(RectTransform));
-        buttons["back"] = (UIText("back button", hudUI.mainMenu, "Back to game").gameObject, functions.backToGame);
-        buttons["menu"] = (UIText("menu button", hudUI.mainMenu, "Main menu").gameObject, functions.backToMainMenu);
+        buttons.Add(("back", UIText("back button", hudUI.mainMenu, "Back to game").gameObject, functions.backToGame));
+        buttons.Add(("menu", UIText("menu button", hudUI.mainMenu, "Main menu").gameObject, functions.backToMainMenu));
         hudUI.options = Make("ingame options", canvas.ingameMenu, 0, 0, 0, typeof(RectTransform));
         UIText("ingame options title", hudUI.options, "Options");
+        buttons.Add(("options", UIText("ingame options button", hudUI.mainMenu, "Options").gameObject, hudUI.setToOptions));
+        buttons.Add(("main", UIText("ingame main button", hudUI.options, "Main").gameObject, hudUI.setToMain));
 
         // Music and the joystick test panel.
         GameObject music = Make("music", null, 0, 0, 0);
@@ -469,8 +471,9 @@ public static class Program
             case "axis" when a.Length == 2 && Num(a[1], out float v):
                 Input.SetAxis(a[0], v);
                 return "";
-            case "button" when buttons.TryGetValue(arg, out var pressed):
-                if (!Visible(pressed.shown)) return $"the {arg} button is not shown";
+            case "button" when buttons.Any(b => b.name == arg):
+                var pressed = buttons.FirstOrDefault(b => b.name == arg && Visible(b.shown));
+                if (pressed.press == null) return $"the {arg} button is not shown";
                 pressed.press();
                 return "";
             case "slider" when a.Length == 2 && sliders.TryGetValue(a[0], out Slider slider) && Num(a[1], out float v):

@@ -270,9 +270,12 @@ public class JobTests : GameTest
     [Fact]
     public void Job18_Pause()
     {
+        Do("click 0 -1", "button options");
         StartRace();
         Do("press Escape", "release Escape", "frames 1");
         Assert.Equal(0, Time.timeScale);
+        Assert.Null(Line("back button"));
+        Do("button main", "frames 1");
         Assert.NotNull(Line("back button"));
         float z = Positions("floor tile(Clone)").Max(p => p.z);
         Do("frames 20");
@@ -280,7 +283,9 @@ public class JobTests : GameTest
         Do("button back", "frames 1");
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Line("back button"));
-        Do("press Escape", "release Escape", "frames 1", "button menu", "frames 150");
+        Do("press Escape", "release Escape", "frames 1", "button options", "frames 1");
+        Assert.NotNull(Line("ingame main button"));
+        Do("button main", "frames 1", "button menu", "frames 150");
         Assert.False(Global.inGame);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(100, Position("menu camera").x, 0);
