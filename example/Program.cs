@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const float Frame = 1 / 50f, M = 1000;
+    const float Frame = 1 / 50f, M = 1000, Edge = 10;
 
     public static Camera menuCamera;
     static readonly List<(string name, GameObject shown, Action press)> buttons = new List<(string, GameObject, Action)>();
@@ -454,6 +454,8 @@ public static class Program
             case "release" when Enum.TryParse(arg, out KeyCode key):
                 Input.SetKey(key, false);
                 return "";
+            case "mouse" or "click" when a.Length >= 2 && Num(a[0], out float x) && Num(a[1], out float y) && !OnScreen(x, y):
+                return $"{a[0]} {a[1]} is off the screen (x and y from -{Edge} to {Edge})";
             case "mouse" when a.Length == 2 && Num(a[0], out float x) && Num(a[1], out float y):
                 Input.mousePosition = new Vector3(x, y, 0);
                 return "";
@@ -512,6 +514,7 @@ public static class Program
             if (t.localScale != Vector3.one) line += " scale " + V(t.localScale);
             lines.Add(line + (click ?? "") + (parts.Count > 0 ? ": " + string.Join(" | ", parts) : ""));
         }
+        if (RenderSettings.fog) lines.Add($"fog {Col(RenderSettings.fogColor)} end distance {F(RenderSettings.fogEndDistance)}");
         return string.Join("\n", lines);
     }
 
@@ -530,8 +533,10 @@ public static class Program
         if (!clickable.Contains(g)) return null;
         Vector3 d = g.transform.position - menuCamera.transform.position;
         var point = new Vector3((float)Math.Round(d.x, 1), (float)Math.Round(d.y, 1), 0);
-        return Physics.Raycast(menuCamera.ScreenPointToRay(point), out RaycastHit hit) && hit.collider.gameObject == g ? $" click {F(point.x)} {F(point.y)}" : null;
+        return OnScreen(point.x, point.y) && Physics.Raycast(menuCamera.ScreenPointToRay(point), out RaycastHit hit) && hit.collider.gameObject == g ? $" click {F(point.x)} {F(point.y)}" : null;
     }
+
+    static bool OnScreen(float x, float y) => Math.Abs(x) <= Edge && Math.Abs(y) <= Edge;
 
     static string F(float v)
     {

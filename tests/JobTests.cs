@@ -9,6 +9,7 @@ public class JobTests : GameTest
     [Fact]
     public void Job01_TapeMenu()
     {
+        Assert.Contains("off the screen", Program.Run("click 104 -8"));
         Do("mouse 0 1", "frames 5");
         Assert.True(Position("start tape").x < -3);
         Assert.NotNull(Line("start tape front"));
@@ -123,6 +124,8 @@ public class JobTests : GameTest
         Assert.Equal(1.3f, Global.musicVolume, 3);
         Do("press KeypadMinus", "release KeypadMinus", "frames 2");
         Assert.Contains("volume 0.48", Line("music"));
+        Do("slider music 0", "press KeypadMinus", "release KeypadMinus", "frames 2");
+        Assert.Contains("volume 0 ", Line("music"));
         Assert.Null(Line("options button"));
         Do("button main", "frames 1");
         Assert.NotNull(Line("options button"));
@@ -332,7 +335,7 @@ public class JobTests : GameTest
         Assert.Equal(3, screens.Count);
         Assert.Contains(screens, s => s.EndsWith("noise 3"));
         Assert.Null(Line("fade"));
-        Assert.True(RenderSettings.fog);
+        Assert.Contains("\nfog rgba(0.5, 0.5, 0.5, 1) end distance 120", Program.Show());
         string[] moved = { "background", "clouds", "blimp", "floor tile(Clone)" };
         string[] was = before.Split('\n');
         foreach (string name in moved)

@@ -61,7 +61,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
+        public float pitch = 1;
+        float level = 1;
+        public float volume { get => level; set => level = Mathf.Clamp(value, 0, 1); }
         public bool loop;
         public bool isPlaying { get; private set; }
         float time;
