@@ -221,6 +221,11 @@ public class JobTests : GameTest
         Assert.NotNull(Line("car 1 laser"));
         Assert.NotNull(Line("car 1 powerup bar inside"));
         Assert.Contains("\"Score:1\"", Line("stat row 1 score"));
+        Drop("obstacle", 1.5f, 20);
+        Do("frames 10");
+        Assert.Equal(0, Count("Obstacle"));
+        Do("frames 20");
+        Assert.Contains("plays pickup", Program.Show());
         Do("press LeftControl", "frames 1", "release LeftControl", "frames 1");
         Assert.Equal(Global.PowerupTypes.None, Car(0).powerup);
         Assert.Null(Line("car 1 laser"));
@@ -244,7 +249,16 @@ public class JobTests : GameTest
         Assert.NotNull(Line("hiscore banner"));
         Assert.Contains("scale (1, 0.99, 1): \"HIGH SCORE:1\"", Line("hiscore text"));
         Assert.Contains("\"Score:0\"", Line("stat row 1 score"));
-        Do("frames 194");
+        Object.FindObjectOfType<ImageAnimator>().backWards = true;
+        var banners = new System.Collections.Generic.HashSet<string>();
+        Do("frames 12");
+        for (int i = 0; i < 33; i++)
+        {
+            Do("frames 1");
+            banners.Add(Line("hiscore banner"));
+        }
+        Assert.Equal(3, banners.Count);
+        Do("frames 149");
         Assert.Equal(0, Global.playerDataContainers[0].health);
         Do("frames 10");
         Assert.Equal(10, Global.playerDataContainers[0].health);
@@ -352,6 +366,8 @@ public class JobTests : GameTest
         Assert.Equal(0, Count("Scenery"));
         Assert.Contains("plays explosion", Program.Show());
         Assert.NotEqual(Position("explosion(Clone)"), Position("debris"));
+        Do("frames 80");
+        Assert.Contains("plays explosion", Program.Show());
         Do("frames 200");
         Assert.Equal(0, Count("Blast"));
         Assert.Null(Line("explosion(Clone)"));

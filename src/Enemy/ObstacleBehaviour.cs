@@ -56,6 +56,8 @@ public class ObstacleBehaviour : MonoBehaviour {
                     SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(damageSound, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
             }
         }
+        if (health < 0)
+            OnCollisionEnter(collision);
     }
 
     void OnCollisionEnter(Collision collision) {

@@ -34,7 +34,7 @@ public class ImageAnimator : MonoBehaviour
             }
 
 
-            if (changeTex > 1)
+            if (Mathf.Abs(changeTex) > 1)
             {
            
 
@@ -62,7 +62,7 @@ public class ImageAnimator : MonoBehaviour
 
                 if (backWards)
                 {
-                    if (curs <=0 && !stopAtTheEnd)
+                    if (curs <0 && !stopAtTheEnd)
                     {
                         curs = Images.Length - 1;
                     }

@@ -38,7 +38,7 @@ public static class SoundPlayer
         audioSource.volume = Global.soundVolume*volBasic;
         audioSource.Play();
 
-        Object.Destroy(temporaryAudioHost, clip.length);
+        Object.Destroy(temporaryAudioHost, clip.length / audioSource.pitch);
 
         return audioSource;
     }
@@ -56,7 +56,7 @@ public static class SoundPlayer
         audioSource.volume = Global.soundVolume * volBasic*vol;
         audioSource.Play();
 
-        Object.Destroy(temporaryAudioHost, clip.length);
+        Object.Destroy(temporaryAudioHost, clip.length / audioSource.pitch);
 
         return audioSource;
     }
