@@ -89,7 +89,7 @@ public class PlayerController : MonoBehaviour
             Global.cameraShake = 0.3f;
             sufferTime = 0;
 
-            SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(explosion, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
+            SoundPlayer.PlayClipWithRandomPitch(explosion, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
         }
            
     }
@@ -273,7 +273,7 @@ public class PlayerController : MonoBehaviour
             {
                 GameObject targetObstacle = lightningobs[0];
                 Destroy(targetObstacle);
-                SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(thunder, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
+                SoundPlayer.PlayClipWithRandomPitch(thunder, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
                 GameObject lightningObject = Instantiate(lightningInstance);
                 lightningObject.transform.position = targetObstacle.transform.position;
                 lightningReload = 0;
@@ -343,7 +343,7 @@ public class PlayerController : MonoBehaviour
                 if (Global.hiscore < Global.playerDataContainers[Player].points && Global.playerDataContainers[Player].points != 0)
                 {
                     canvasController.animateHiscore();
-                    SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(hiscore, new Vector3(0, 0, 0), new Vector2(-0.04f, 0.04f));
+                    SoundPlayer.PlayClipWithRandomPitch(hiscore, new Vector3(0, 0, 0), new Vector2(-0.04f, 0.04f));
                     Global.hiscore = Global.playerDataContainers[Player].points;
                     Global.hiscoreTime = 2;
                     Debug.Log("New Highscore");

@@ -32,7 +32,7 @@ public class PowerupBehaviour : MonoBehaviour
                     {
                         if (pickupSound != null)
                         {
-                            SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(pickupSound, new Vector3(0, 0, 0), new Vector2(-0.05f, 0.05f), 0.01f);
+                            SoundPlayer.PlayClipWithRandomPitch(pickupSound, new Vector3(0, 0, 0), new Vector2(-0.05f, 0.05f), 0.01f);
                         }
                         collision.collider.gameObject.GetComponent<PlayerController>().pickupPowerup(powerup);
                     }

@@ -53,7 +53,7 @@ public class ObstacleBehaviour : MonoBehaviour {
                     damageTime = 0f;
                 }
                 if (Global.soundOn)
-                    SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(damageSound, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
+                    SoundPlayer.PlayClipWithRandomPitch(damageSound, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
             }
         }
         if (health < 0)
@@ -74,7 +74,7 @@ public class ObstacleBehaviour : MonoBehaviour {
                 }
 
                 if (Global.soundOn)
-                    SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(damageSound, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
+                    SoundPlayer.PlayClipWithRandomPitch(damageSound, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
                 Destroy(collision.gameObject);
                 blastHealthBar.SetActive(true);
             }
@@ -83,7 +83,7 @@ public class ObstacleBehaviour : MonoBehaviour {
         if (health < 0) {
             BlastBehaviour blastb = collision.collider.GetComponent<BlastBehaviour>();
                 if (Global.soundOn)
-                    SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(explosionSound, new Vector3(0, 0, 0), new Vector2(-0.2f, 0.2f));
+                    SoundPlayer.PlayClipWithRandomPitch(explosionSound, new Vector3(0, 0, 0), new Vector2(-0.2f, 0.2f));
 
             if (create != null) {
                 GameObject createdGm = Instantiate(create);

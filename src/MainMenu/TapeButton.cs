@@ -52,7 +52,7 @@ public class TapeButton : MonoBehaviour {
             if (Input.GetMouseButtonUp(0)) {
 
                 if (type == 0 && Global.menuCameraPlace == 0) {
-                    SoundPlayer.PlayClipWithPitchWithVolume(clipStart, new Vector3(0, 0, 0), 0.1f);
+                    SoundPlayer.PlayClipWithVolume(clipStart, new Vector3(0, 0, 0), 0.1f);
                     Global.menuCameraPlace = 1;
 
                     Global.inGameMenuOptionsOn = false;
@@ -60,7 +60,7 @@ public class TapeButton : MonoBehaviour {
                 }
 
                 if (type == 1 && Global.menuCameraPlace == 0) {
-                    SoundPlayer.PlayClipWithPitchWithVolume(clipStart, new Vector3(0, 0, 0), 0.1f);
+                    SoundPlayer.PlayClipWithVolume(clipStart, new Vector3(0, 0, 0), 0.1f);
                     Global.inGameMenuOptionsOn = true;
                 }
 
@@ -75,7 +75,7 @@ public class TapeButton : MonoBehaviour {
             if (pullOut < 3) {
 
                 if (!pulls) {
-                    SoundPlayer.PlayClipWithPitchWithVolume(clip, new Vector3(0, 0, 0), 0.1f);
+                    SoundPlayer.PlayClipWithVolume(clip, new Vector3(0, 0, 0), 0.1f);
                     pulls = true;
                 }
 

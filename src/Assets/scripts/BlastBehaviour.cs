@@ -12,7 +12,7 @@ public class BlastBehaviour : MonoBehaviour {
     {
         if (Global.soundOn)
         {
-            SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(audioClip, new Vector3(0, 0, 0), new Vector2(-0.2f, 0.2f));
+            SoundPlayer.PlayClipWithRandomPitch(audioClip, new Vector3(0, 0, 0), new Vector2(-0.2f, 0.2f));
         }
     }
 

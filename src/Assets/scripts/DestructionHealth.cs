@@ -47,7 +47,7 @@ float health;
 
                 if(Global.soundOn)
                 {
-                    SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(damageSound, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
+                    SoundPlayer.PlayClipWithRandomPitch(damageSound, new Vector3(0, 0, 0), new Vector2(-0.3f, 0.3f));
                 }
 
                 Destroy(collision.gameObject);
@@ -60,7 +60,7 @@ float health;
         {
             if (Global.soundOn)
             {
-                SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(explosionSound, new Vector3(0, 0, 0), new Vector2(-0.2f, 0.2f));
+                SoundPlayer.PlayClipWithRandomPitch(explosionSound, new Vector3(0, 0, 0), new Vector2(-0.2f, 0.2f));
             }
 
             if (create != null)

@@ -8,7 +8,7 @@ public class PlaySoundOnCreation : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        SoundPlayer.PlayClipWithPitchWithVolumeRandomPitch(audioClipToPlay,new Vector3(0,0,0),new Vector2(-0.2f,0.2f));
+        SoundPlayer.PlayClipWithRandomPitch(audioClipToPlay,new Vector3(0,0,0),new Vector2(-0.2f,0.2f));
     }
 	
 	// Update is called once per frame

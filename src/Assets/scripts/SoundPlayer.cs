@@ -3,7 +3,7 @@ using UnityEngine;
 public static class SoundPlayer
 {
     private static float volBasic = 0.4f;
-	public static AudioSource PlayClipWithPitchWithVolume(AudioClip clip,Vector3 pos,float volume)
+	public static AudioSource PlayClipWithVolume(AudioClip clip,Vector3 pos,float volume)
     {
         GameObject temporaryAudioHost = new GameObject("TempAudio");
 
@@ -20,12 +20,12 @@ public static class SoundPlayer
         return audioSource;
     }
 
-    public static AudioSource PlayClipWithPitchWithVolumePitch(AudioClip clip, Vector3 pos,float pitch)
+    public static AudioSource PlayClipWithPitch(AudioClip clip, Vector3 pos,float pitch)
     {
-        return PlayClipWithPitchWithVolumeRandomPitch(clip,pos,new Vector2(pitch,pitch));
+        return PlayClipWithRandomPitch(clip,pos,new Vector2(pitch,pitch));
     }
 
-    public static AudioSource PlayClipWithPitchWithVolumeRandomPitch(AudioClip clip, Vector3 pos,Vector2 pitch)
+    public static AudioSource PlayClipWithRandomPitch(AudioClip clip, Vector3 pos,Vector2 pitch)
     {
         GameObject temporaryAudioHost = new GameObject("TempAudio");
 
@@ -43,7 +43,7 @@ public static class SoundPlayer
         return audioSource;
     }
 
-    public static AudioSource PlayClipWithPitchWithVolumeRandomPitch(AudioClip clip, Vector3 pos, Vector2 pitch,float vol)
+    public static AudioSource PlayClipWithRandomPitch(AudioClip clip, Vector3 pos, Vector2 pitch,float vol)
     {
         GameObject temporaryAudioHost = new GameObject("TempAudio");
 
