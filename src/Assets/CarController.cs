@@ -58,8 +58,6 @@ public class CarController : MonoBehaviour
 
         for (int i = 0; i < wheels.Length;i++)
         {
-            Vector3 eulers =wheels[i].transform.localRotation.eulerAngles;
-
             Quaternion qut = Quaternion.Euler(wheelSpin, 0, 90);
             wheels[i].transform.localRotation = qut;
         }
@@ -100,8 +98,6 @@ public class CarController : MonoBehaviour
 
         for (int i = 0; i < wheels.Length; i++)
         {
-            Vector3 eulers = wheels[i].transform.localRotation.eulerAngles;
-
             Quaternion qut = Quaternion.Euler(wheelSpin, 0, 90);
             wheels[i].transform.localRotation = qut;
         }
@@ -209,8 +205,6 @@ public class CarController : MonoBehaviour
 
 
         }
-
-        Vector3 eulersCar = transform.rotation.eulerAngles;
 
         Quaternion qutCar = Quaternion.Euler(movementSpinX, wholeCarRotation + movementSpinY, movementSpinZ- (wheelsToControlRotation * 0.1f));
         gameObject.transform.rotation = qutCar;

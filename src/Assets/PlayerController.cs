@@ -223,8 +223,6 @@ public class PlayerController : MonoBehaviour
     {
 
 
-        GameObject[] obstacles = GameObject.FindGameObjectsWithTag("TAGLevelFloor");
-
         lightningReload += Time.deltaTime;
 
         if (powerup != Global.PowerupTypes.None)
@@ -513,8 +511,6 @@ public class PlayerController : MonoBehaviour
 
             if (lanes[laneIndex] != null)
             {
-                GameObject lane = lanes[laneIndex];
-
 
 
                 if (lanes[laneIndex] != null)

@@ -32,9 +32,7 @@ public class TapeButton : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 v3 = tape.transform.position;
-        v3 = new Vector3(v3Original.x - pullOut*2.45f, v3Original.y, v3Original.z);
-        tape.transform.position = v3;
+        tape.transform.position = new Vector3(v3Original.x - pullOut*2.45f, v3Original.y, v3Original.z);
 
         ray = mainCam.ScreenPointToRay(Input.mousePosition);
         RaycastHit[] hits = Physics.RaycastAll(ray);

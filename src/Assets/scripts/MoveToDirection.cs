@@ -16,8 +16,6 @@ public class MoveToDirection : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        float multi = 1;
-
-        transform.Translate(moveX * multi, moveY * multi, moveZ * multi);
+        transform.Translate(moveX, moveY, moveZ);
 	}
 }

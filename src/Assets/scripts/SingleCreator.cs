@@ -18,7 +18,7 @@ public class SingleCreator : MonoBehaviour {
         {
             var positioner = new Vector3(this.transform.position.x,this.transform.position.y,this.transform.position.z-i*createDistance);
 
-            GameObject created = Instantiate(thingToCreate, positioner, Quaternion.identity);
+            Instantiate(thingToCreate, positioner, Quaternion.identity);
         }
     }
 	

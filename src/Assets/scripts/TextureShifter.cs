@@ -18,8 +18,6 @@ public class BackgroundTextureShifter : MonoBehaviour {
         valueX += Time.deltaTime * scrollSpeedX * Global.gameSpeed;
         valueY += Time.deltaTime * scrollSpeedY * Global.gameSpeed;
 
-        float offsetX =valueX;
-        float offsetY =valueY;
-        rend.material.SetTextureOffset("_MainTex", new Vector2(offsetX, offsetY));
+        rend.material.SetTextureOffset("_MainTex", new Vector2(valueX, valueY));
     }
 }

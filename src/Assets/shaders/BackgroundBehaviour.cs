@@ -20,8 +20,6 @@ public class BackgroundBehaviour : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        float scaleChange = 0f;
-
-        transform.localScale = new Vector3(baseSizeX + scaleChange, baseSizeY+scaleChange, baseSizeZ+scaleChange);
+        transform.localScale = new Vector3(baseSizeX, baseSizeY, baseSizeZ);
 	}
 }

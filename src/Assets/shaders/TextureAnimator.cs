@@ -21,7 +21,7 @@ public class TextureAnimator : MonoBehaviour
 
         if(randomBeginning)
         {
-            curs=(int)Mathf.Floor((float)Random.Range(0, Images.Length));
+            curs=Random.Range(0, Images.Length);
         }
     }
 	
