@@ -42,8 +42,8 @@ public class ObstacleBehaviour : MonoBehaviour {
             if (collision.gameObject.tag == tag) {
                 health-=Time.deltaTime * 20;
                 if (damageTime > 0.1) {
-                    GameObject BlastImpac = Instantiate(blastImpactExplosion);
-                    BlastImpac.transform.position = collision.gameObject.transform.position;
+                    GameObject impactObj = Instantiate(blastImpactExplosion);
+                    impactObj.transform.position = collision.gameObject.transform.position;
 
                     if (explosionObject != null) {
                         GameObject expObj = Instantiate(explosionObject);
@@ -64,8 +64,8 @@ public class ObstacleBehaviour : MonoBehaviour {
         foreach (var tag in tagDestructions) {
             if (collision.gameObject.tag == tag) {
                 health--;
-                GameObject BlastImpac = Instantiate(blastImpactExplosion);
-                BlastImpac.transform.position = collision.gameObject.transform.position;
+                GameObject impactObj = Instantiate(blastImpactExplosion);
+                impactObj.transform.position = collision.gameObject.transform.position;
 
                 if (explosionObject != null) {
                     GameObject expObj = Instantiate(explosionObject);
@@ -95,9 +95,9 @@ public class ObstacleBehaviour : MonoBehaviour {
                 Global.playerDataContainers[blastb.player].points += point;
             }
 
-            GameObject pathPoint = Instantiate(pointShower);
-            pathPoint.GetComponentInChildren<TextMesh>().text = "+"+ point;
-            pathPoint.transform.position = transform.position;
+            GameObject pointObj = Instantiate(pointShower);
+            pointObj.GetComponentInChildren<TextMesh>().text = "+"+ point;
+            pointObj.transform.position = transform.position;
 
             Destroy(gameObject);
         }

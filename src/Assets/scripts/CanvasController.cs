@@ -26,11 +26,11 @@ public class CanvasController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        foreach(Camera cmv in Camera.allCameras)
+        foreach(Camera cam in Camera.allCameras)
         {
-            if(cmv.tag!="MainCamera" && cmv.tag != "MenuCamera")
+            if(cam.tag!="MainCamera" && cam.tag != "MenuCamera")
             {
-                Destroy(cmv);
+                Destroy(cam);
             }
         }
 

@@ -40,9 +40,9 @@ float health;
 
                 if (explosionObject!=null)
                 {
-                    var expr = Instantiate(explosionObject);
-                    expr.transform.position = this.transform.position;
-                    expr.transform.eulerAngles = this.transform.eulerAngles;
+                    var expObj = Instantiate(explosionObject);
+                    expObj.transform.position = this.transform.position;
+                    expObj.transform.eulerAngles = this.transform.eulerAngles;
                 }
 
                 if(Global.soundOn)
